@@ -152,19 +152,19 @@ namespace Sage.Windows.Forms.AOF
         }
 
         /// <summary>
-        /// Uses the same 1-based counter as NextRow, so 1 selects the first row. Negative values
-        /// are raised to 0.
+        /// Uses the same 1-based counter as NextRow, so 1 selects the first row. Positions outside
+        /// the table's rows are brought to the nearest row, and to 0 for an empty table.
         /// </summary>
         public void SetPosition(string tableName, int position)
         {
             _currentRows[tableName] = position;
             if (_currentRows[tableName] > GetTable(tableName).Rows.Count)
             {
-                _currentRows[tableName] = _currentRows[tableName] - 1;
+                _currentRows[tableName] = GetTable(tableName).Rows.Count;
             }
-            if (_currentRows[tableName] < 0)
+            if (_currentRows[tableName] < 1)
             {
-                _currentRows[tableName] = 0;
+                _currentRows[tableName] = Math.Min(1, GetTable(tableName).Rows.Count);
             }
             UpdateControls();
         }
@@ -176,10 +176,10 @@ namespace Sage.Windows.Forms.AOF
         public int PreviousRow(string tableName)
         {
             _currentRows[tableName] = _currentRows[tableName] - 1;
-            // The counter floors at 0, not at 1.
-            if (_currentRows[tableName] < 0)
+            // The counter floors at the first row, 1, or at 0 for an empty table.
+            if (_currentRows[tableName] < 1)
             {
-                _currentRows[tableName] = 0;
+                _currentRows[tableName] = Math.Min(1, GetTable(tableName).Rows.Count);
             }
             UpdateControls();
             return _currentRows[tableName];
