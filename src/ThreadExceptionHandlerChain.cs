@@ -21,14 +21,15 @@ namespace Sage.Windows.Forms.AOF
         /// </summary>
         public static event ThreadExceptionEventHandler ThreadException
         {
-            // Application.ThreadException holds only one handler per thread, so attaching the
-            // dispatcher again on every add leaves a single dispatcher. The real handlers live in
-            // a per-thread list.
+            // Application.ThreadException keeps every handler added to it on some runtimes (Mono),
+            // so the dispatcher is detached before it is attached: one dispatcher stays. The real
+            // handlers live in a per-thread list.
             add
             {
                 // The key includes the current thread's hash code, so each UI thread keeps its own
                 // list.
                 string id = string.Format("{0}{1}", ThreadExceptionChain, Thread.CurrentThread.GetHashCode());
+                Application.ThreadException -= new ThreadExceptionEventHandler(Application_ThreadException);
                 Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
                 WorkingSet wg = new WorkingSet();
                 ArrayList et = new ArrayList();

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using Sage.Windows.Forms.AOF;
+using Xunit;
+
+namespace Sage.Windows.Forms.AOF.Tests
+{
+	public class ThreadExceptionHandlerChainTests
+	{
+		[Fact]
+		public void EachHandlerRunsOnceInOrderAndARemovedOneNoLonger()
+		{
+			List<string> log = new List<string>();
+			ThreadExceptionEventHandler first = (sender, e) => log.Add("first " + e.Exception.Message);
+			ThreadExceptionEventHandler second = (sender, e) => log.Add("second " + e.Exception.Message);
+			ThreadExceptionHandlerChain.ThreadException += first;
+			ThreadExceptionHandlerChain.ThreadException += second;
+			try
+			{
+				Application.OnThreadException(new Exception("a"));
+				ThreadExceptionHandlerChain.ThreadException -= first;
+				Application.OnThreadException(new Exception("b"));
+			}
+			finally
+			{
+				ThreadExceptionHandlerChain.ThreadException -= first;
+				ThreadExceptionHandlerChain.ThreadException -= second;
+			}
+
+			Assert.Equal(new[] { "first a", "second a", "second b" }, log);
+		}
+	}
+}
