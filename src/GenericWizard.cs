@@ -241,11 +241,13 @@ namespace Sage.Windows.Forms.AOF
 
 		private void Back_Click(object sender, System.EventArgs e)
 		{
-			((IWizardPage) _pages[_currentPage]).GetControl().Hide();
 			// The proposed index is only a hint. The page's Back return value becomes the current
-			// page, so it must be a valid index into _pages.
+			// page; -1 keeps the wizard where it is.
 			int proposedPage = _currentPage - 1;
-			_currentPage = ((IWizardPage) _pages[_currentPage]).Back(this, proposedPage); // send a notice that we passed thru here.
+			int newPage = ((IWizardPage) _pages[_currentPage]).Back(this, proposedPage); // send a notice that we passed thru here.
+			if (newPage == -1) return;
+			((IWizardPage) _pages[_currentPage]).GetControl().Hide();
+			_currentPage = newPage;
 			// Reset the buttons
 			if (_currentPage == 0)
 			{
@@ -259,11 +261,13 @@ namespace Sage.Windows.Forms.AOF
 
 		private void Next_Click(object sender, System.EventArgs e)
 		{
-			((IWizardPage) _pages[_currentPage]).GetControl().Hide();
-			// The page may skip ahead by returning a different index. The buttons follow the
-			// returned value, not the proposed one.
+			// The page may skip ahead by returning a different index, or return -1 to stay. The
+			// buttons follow the returned value, not the proposed one.
 			int proposedPage = _currentPage + 1;
-			_currentPage = ((IWizardPage) _pages[_currentPage]).Next(this, proposedPage); // sends in a hint as to what the next page appears to be.
+			int newPage = ((IWizardPage) _pages[_currentPage]).Next(this, proposedPage); // sends in a hint as to what the next page appears to be.
+			if (newPage == -1) return;
+			((IWizardPage) _pages[_currentPage]).GetControl().Hide();
+			_currentPage = newPage;
 			// reset the buttons
 			if (_currentPage == (_pages.Count -1))
 			{
