@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using Sage.Windows.Forms.AOF;
 using Xunit;
@@ -7,12 +8,12 @@ namespace Sage.Windows.Forms.AOF.Tests
 	public class CommandShortcutAttributeTests
 	{
 		[CommandShortcut(Shortcut.CtrlW)]
-		public void Command() { }
+		private void Command() { }
 
 		[Fact]
 		public void TheShortcutIsReadBackByReflection()
 		{
-			object[] attributes = GetType().GetMethod("Command").GetCustomAttributes(typeof(CommandShortcutAttribute), false);
+			object[] attributes = GetType().GetMethod("Command", BindingFlags.NonPublic | BindingFlags.Instance).GetCustomAttributes(typeof(CommandShortcutAttribute), false);
 
 			Assert.Equal(Shortcut.CtrlW, Assert.IsType<CommandShortcutAttribute>(Assert.Single(attributes)).Shortcut);
 		}
