@@ -254,6 +254,7 @@ namespace Sage.Windows.Forms.AOF
 				Back.Enabled = false;
 			}
 			Next.Enabled = true;
+			Finish.Enabled = false;
 			((IWizardPage) _pages[_currentPage]).GetControl().Parent = targetPanel;
 			((IWizardPage) _pages[_currentPage]).DisplayingPage(this, PageDisplayDirection.BACK);
 			((IWizardPage) _pages[_currentPage]).GetControl().Show();

@@ -117,8 +117,8 @@ namespace Sage.Windows.Forms.AOF
 				{
 					page.Show();
 					_previousPage = page;
-					// When this changes the tab, SelectedIndexChanged fires and Display is called
-					// again for the same title.
+					// When this changes the tab, SelectedIndexChanged fires, and its handler skips
+					// the page that is already displayed.
 					this.pageHost.SelectedTab = page;
 					break; // don't bother processing the rest.
 				}
@@ -129,7 +129,7 @@ namespace Sage.Windows.Forms.AOF
 
 		private void pageHost_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			Display(this.pageHost.SelectedTab.Text);
+			if (this.pageHost.SelectedTab != _previousPage) Display(this.pageHost.SelectedTab.Text);
 		}
 	}
 }

@@ -44,8 +44,8 @@ namespace Sage.Windows.Forms.AOF
                     wg.AddValue(id, et, WorkingSetScope.Thread);
                 }
             }
-            // Removes only from the list. The dispatcher stays attached even when the list becomes
-            // empty.
+            // Removes from the list, and detaches the dispatcher once the list is empty so that the
+            // default handling applies again.
             remove
             {
                 string id = string.Format("{0}{1}", ThreadExceptionChain, Thread.CurrentThread.GetHashCode());
@@ -54,6 +54,7 @@ namespace Sage.Windows.Forms.AOF
                 {
                     ArrayList et = (ArrayList)wg.GetValue(id, WorkingSetScope.Thread);
                     et.Remove(value);
+                    if (et.Count == 0) Application.ThreadException -= new ThreadExceptionEventHandler(Application_ThreadException);
                 }
             }
         }
@@ -65,8 +66,9 @@ namespace Sage.Windows.Forms.AOF
             if (wg.Contains(id, WorkingSetScope.Thread))
             {
                 ArrayList et = (ArrayList)wg.GetValue(id, WorkingSetScope.Thread);
-                // Handlers run in the order added. An exception from one stops the rest.
-                foreach (ThreadExceptionEventHandler eeh in et)
+                // Handlers run in the order added, from a copy so that one may remove itself. An
+                // exception from one stops the rest.
+                foreach (ThreadExceptionEventHandler eeh in (ArrayList)et.Clone())
                 {
                     eeh(sender, e);
                 }

@@ -85,12 +85,14 @@ namespace Sage.Windows.Forms.AOF.Tests
 				AssertButtons(wizard, false, true, true);
 				Modal.Find<Button>(wizard, "Back").PerformClick();
 				AssertShown(1);
-				AssertButtons(wizard, true, true, true);
+				AssertButtons(wizard, true, true, false);
+				Modal.Find<Button>(wizard, "Next").PerformClick();
+				AssertButtons(wizard, false, true, true);
 				Modal.Find<Button>(wizard, "Finish").PerformClick();
 			});
 
 			Assert.Equal(DialogResult.OK, result);
-			Assert.Equal(new[] { "two NEXT from one", "three NEXT from one", "two BACK " }, _log);
+			Assert.Equal(new[] { "two NEXT from one", "three NEXT from one", "two BACK ", "three NEXT " }, _log);
 		}
 
 		[Fact]

@@ -43,8 +43,7 @@ namespace Sage.Windows.Forms.AOF.Tests
 				log.Clear();
 
 				dialog.Display("Second");
-				Assert.Equal(new[] { "first hiding", "second displaying" }, log.GetRange(0, 2));
-				Assert.Equal("second displaying", log[log.Count - 1]);
+				Assert.Equal(new[] { "first hiding", "second displaying" }, log);
 				Assert.Equal("Second", tabs.SelectedTab.Text);
 
 				log.Clear();
@@ -53,8 +52,7 @@ namespace Sage.Windows.Forms.AOF.Tests
 				Assert.Equal("Second", tabs.SelectedTab.Text);
 
 				tabs.SelectedIndex = 0;
-				Assert.Equal(new[] { "second hiding", "first displaying" }, log.GetRange(0, 2));
-				Assert.Equal("first displaying", log[log.Count - 1]);
+				Assert.Equal(new[] { "second hiding", "first displaying" }, log);
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Sage.Windows.Forms.AOF;
@@ -10,7 +11,7 @@ namespace Sage.Windows.Forms.AOF.Tests
 	public class ThreadExceptionHandlerChainTests
 	{
 		[Fact]
-		public void EachHandlerRunsOnceInOrderAndARemovedOneNoLonger()
+		public void EachHandlerRunsOnceInOrderAndARemovedOneNoLongerTheDefaultWhenNoneIsLeft()
 		{
 			List<string> log = new List<string>();
 			ThreadExceptionEventHandler first = (sender, e) => log.Add("first " + e.Exception.Message);
@@ -30,6 +31,22 @@ namespace Sage.Windows.Forms.AOF.Tests
 			}
 
 			Assert.Equal(new[] { "first a", "second a", "second b" }, log);
+
+			// With every handler removed, the runtime's default handling applies again: Mono writes
+			// the exception out and quits the message loop, a quit that DoEvents takes here.
+			StringWriter output = new StringWriter();
+			TextWriter saved = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				Application.OnThreadException(new Exception("left to the default"));
+				Application.DoEvents();
+			}
+			finally
+			{
+				Console.SetOut(saved);
+			}
+			Assert.Contains("left to the default", output.ToString());
 		}
 	}
 }

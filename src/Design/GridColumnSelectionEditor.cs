@@ -60,6 +60,7 @@ namespace Sage.Windows.Forms.AOF.Design
 				}
 			}
 
+			dialog.Dispose();
 			// The base editor returns the value it is given, so this returns newValue.
 			return base.EditValue(context, provider, newValue);
 		}
