@@ -63,7 +63,7 @@ namespace Sage.Windows.Forms.AOF.Design
 	    }
 		#endregion
 
-		#region Probity Members
+		#region Properties
 		/// <summary>
 		/// Retrieve the selected collection of columns.
 		/// </summary>
@@ -206,7 +206,7 @@ namespace Sage.Windows.Forms.AOF.Design
 		}
 		#endregion
 
-		#region GridCOmbo.SelectedIndexChanged
+		#region GridCombo.SelectedIndexChanged
 		private void GridCombo_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The combo shows component names, so the indexer finds the grid by that same name.
