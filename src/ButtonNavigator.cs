@@ -120,7 +120,7 @@ namespace Sage.Windows.Forms.AOF
             {
                 if (_mappingNames[c].ToString() == mappingName && !(c is System.Windows.Forms.Label))
                 {
-                    returnValue = (Control)c;
+                    returnValue = c;
                     break;
                 }
             }
