@@ -31,17 +31,17 @@ namespace Sage.Windows.Forms.AOF
                 string id = string.Format("{0}{1}", ThreadExceptionChain, Thread.CurrentThread.GetHashCode());
                 Application.ThreadException -= new ThreadExceptionEventHandler(Application_ThreadException);
                 Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
-                WorkingSet wg = new WorkingSet();
-                ArrayList et = new ArrayList();
-                if (wg.Contains(id, WorkingSetScope.Thread))
+                WorkingSet workingSet = new WorkingSet();
+                ArrayList handlers = new ArrayList();
+                if (workingSet.Contains(id, WorkingSetScope.Thread))
                 {
-                    et = (ArrayList)wg.GetValue(id, WorkingSetScope.Thread);
+                    handlers = (ArrayList)workingSet.GetValue(id, WorkingSetScope.Thread);
                 }
-                et.Add(value);
+                handlers.Add(value);
                 // The list is stored only once. Later adds mutate the stored list in place.
-                if (!wg.Contains(id, WorkingSetScope.Thread))
+                if (!workingSet.Contains(id, WorkingSetScope.Thread))
                 {
-                    wg.AddValue(id, et, WorkingSetScope.Thread);
+                    workingSet.AddValue(id, handlers, WorkingSetScope.Thread);
                 }
             }
             // Removes from the list, and detaches the dispatcher once the list is empty so that the
@@ -49,12 +49,12 @@ namespace Sage.Windows.Forms.AOF
             remove
             {
                 string id = string.Format("{0}{1}", ThreadExceptionChain, Thread.CurrentThread.GetHashCode());
-                WorkingSet wg = new WorkingSet();
-                if (wg.Contains(id, WorkingSetScope.Thread))
+                WorkingSet workingSet = new WorkingSet();
+                if (workingSet.Contains(id, WorkingSetScope.Thread))
                 {
-                    ArrayList et = (ArrayList)wg.GetValue(id, WorkingSetScope.Thread);
-                    et.Remove(value);
-                    if (et.Count == 0) Application.ThreadException -= new ThreadExceptionEventHandler(Application_ThreadException);
+                    ArrayList handlers = (ArrayList)workingSet.GetValue(id, WorkingSetScope.Thread);
+                    handlers.Remove(value);
+                    if (handlers.Count == 0) Application.ThreadException -= new ThreadExceptionEventHandler(Application_ThreadException);
                 }
             }
         }
@@ -62,15 +62,15 @@ namespace Sage.Windows.Forms.AOF
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             string id = string.Format("{0}{1}", ThreadExceptionChain, Thread.CurrentThread.GetHashCode());
-            WorkingSet wg = new WorkingSet();
-            if (wg.Contains(id, WorkingSetScope.Thread))
+            WorkingSet workingSet = new WorkingSet();
+            if (workingSet.Contains(id, WorkingSetScope.Thread))
             {
-                ArrayList et = (ArrayList)wg.GetValue(id, WorkingSetScope.Thread);
+                ArrayList handlers = (ArrayList)workingSet.GetValue(id, WorkingSetScope.Thread);
                 // Handlers run in the order added, from a copy so that one may remove itself. An
                 // exception from one stops the rest.
-                foreach (ThreadExceptionEventHandler eeh in (ArrayList)et.Clone())
+                foreach (ThreadExceptionEventHandler handler in (ArrayList)handlers.Clone())
                 {
-                    eeh(sender, e);
+                    handler(sender, e);
                 }
             }
         }
