@@ -93,9 +93,9 @@ namespace Sage.Windows.Forms.AOF
 		public void AddPage(string title, ITabPage page)
 		{
 			_pages.Add(title, page);
-			System.Windows.Forms.TabPage temp = new TabPage(title);
-			temp.Controls.Add(page.GetControl());
-			this.pageHost.TabPages.Add(temp);
+			System.Windows.Forms.TabPage tabPage = new TabPage(title);
+			tabPage.Controls.Add(page.GetControl());
+			this.pageHost.TabPages.Add(tabPage);
 		}
 
 
