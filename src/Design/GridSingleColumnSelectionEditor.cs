@@ -38,7 +38,6 @@ namespace Sage.Windows.Forms.AOF.Design
 		[DebuggerStepThrough()]
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			object newValue = value;
 			_editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService)); 
 
 			ListBox listbox = new ListBox(); 
@@ -57,7 +56,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			_editorService.DropDownControl(listbox); 
 			// With no columns there is nothing to choose, so the value stays unchanged.
 			if (listbox.Items.Count == 0)
-				return newValue;
+				return value;
 			// With no selection the first column is returned, not the old value; the result is a
 			// mapping name string.
 			return listbox.Items[listbox.SelectedIndex == -1 ? 0 : listbox.SelectedIndex]; 

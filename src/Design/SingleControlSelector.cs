@@ -38,7 +38,6 @@ namespace Sage.Windows.Forms.AOF.Design
 		[DebuggerStepThrough()]
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			object newValue = value;
 			ListBox listbox = new ListBox(); 
 			_editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService)); 
 
@@ -58,7 +57,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			_editorService.DropDownControl(listbox); 
 			// With no controls there is nothing to choose, so the value stays unchanged.
 			if (listbox.Items.Count == 0)
-				return newValue;
+				return value;
 			// The chosen name is mapped back through the container, so the property gets the
 			// control itself; with no selection the first control is used.
 			return sourceComponent.Site.Container.Components[(string)listbox.Items[listbox.SelectedIndex == -1 ? 0 : listbox.SelectedIndex]]; 
